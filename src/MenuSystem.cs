@@ -1,0 +1,8 @@
+using UnityEngine;
+/// <summary>
+/// Singleton host with no members of its own.
+/// </summary>
+public class MenuSystem : Singleton<MenuSystem>
+{
+
+}
