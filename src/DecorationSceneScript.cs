@@ -72,7 +72,7 @@ public class DecorationSceneScript : BaseMenu {
 			MenuManager.Instance.PushMenu(GameManager.GameState.MixtureScene);
 		}
 		// Runs every frame while the store is closed, putting back the colliders that
-		// StoreButtonClicked meant to turn off.
+		// StoreButtonClicked turned off.
 		if(!GameManager.Instance.isStoreOpen){
 			enableButtons();
 		}		
@@ -364,7 +364,22 @@ public class DecorationSceneScript : BaseMenu {
 
 	public void disableButtons()
 	{
-	
+		if (buttonsList != null)
+		{
+			for (int i = 0; i < buttonsList.Length; i++)
+			{
+				BoxCollider bc = buttonsList[i].GetComponent<BoxCollider>();
+				if (bc != null)
+				{
+					bc.enabled = false;
+				}
+			}
+		}
+		
+		baseButtonsMenu.MenuButton.GetComponent<BoxCollider>().enabled = false;
+		baseButtonsMenu.HomeButton.GetComponent<BoxCollider>().enabled = false;
+		baseButtonsMenu.SoundButton.GetComponent<BoxCollider>().enabled = false;
+		baseButtonsMenu.ReplayButton.GetComponent<BoxCollider>().enabled = false;
 	}
 	
 }

@@ -205,8 +205,7 @@ public class FlavourSceneScript : BaseMenu
 
 	public void WalnutButtonClicked()
 	{
-		// Walnut uses button slot 4 and FlavoursList[4]; it sets no finalMixture texture, so
-		// inPanIngredients[1] keeps whatever was loaded before.
+		// Walnut uses button slot 4 and FlavoursList[4].
 		if (ingredientsButtons[4].GetComponent<Decoration>().isLocked)
 		{
 			StoreButtonClicked();
@@ -229,6 +228,9 @@ public class FlavourSceneScript : BaseMenu
 		inPanIngredients[0].SetActive(true);
 		inPanIngredients[0].GetComponent<UITexture>().mainTexture = Resources.Load("3_FlavourScene/ingredientsInBowl/" + GameManager.Instance.selectedFlavour.name) as Texture;
 		inPanIngredients[0].GetComponent<UITexture>().MakePixelPerfect();
+
+		inPanIngredients[1].GetComponent<UITexture>().mainTexture = Resources.Load("3_FlavourScene/finalMixture/" + GameManager.Instance.selectedFlavour.name) as Texture;
+		inPanIngredients[1].GetComponent<UITexture>().MakePixelPerfect();
 
 		inPanIngredients[0].GetComponent<TweenAlpha>().PlayForward();
 

@@ -1,0 +1,12 @@
+public enum eGameStates
+{
+	MAINMENU
+}
+
+public enum eAdsNetworkType
+{
+}
+
+public enum eAdsType
+{
+}
