@@ -42,8 +42,9 @@ public class DailyBonus : MonoBehaviour
 
 	void Start()
 	{
-		// Start replaces the list, dropping items added earlier through Instance.
-		bonusItems = new List<System.Object>();
+		// Keeps the list when items were already added through Instance.
+		if (bonusItems == null)
+			bonusItems = new List<System.Object>();
 		Debug.Log("Start");
 	}
 

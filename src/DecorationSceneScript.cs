@@ -46,9 +46,8 @@ public class DecorationSceneScript : BaseMenu {
 	void Start () {	
 		UniversalAnalytics.LogScreenView("Decoration Screen");
 		Cookies.GetComponent<UITexture>().mainTexture = Resources.Load("6_DecorationScene/cookies/"+GameManager.Instance.selectedFlavour.name) as Texture;
-		// Fruit is the starting mode, so the first tap on the fruit button fails its mode check
-		// and does nothing until another category is opened or the mode is cleared to -1.
-		currentMode = MODE_FRUIT;
+		// No category is open yet, so the first tap on any category button opens the grid.
+		currentMode = -1;
 	}
 	
 	/// <summary>
@@ -297,6 +296,9 @@ public class DecorationSceneScript : BaseMenu {
 		Debug.Log ("crossButtonCallback  Clicked");
 		PopUp.GetComponent<TweenPosition>().PlayReverse();
 		currentMode = -1;
+		// A category tapped less than 1 s ago must not fill the grid or bring the popup back.
+		CancelInvoke ("populateGrid");
+		CancelInvoke ("playPopUpTween");
 	}
 	public void shareButtonCallback ()
 	{
@@ -310,7 +312,7 @@ public class DecorationSceneScript : BaseMenu {
 	
 	public void OnrateUSNoClicked()
 	{
-		Application.OpenURL ("market://details?id=com.example.cookiemaker");
+		rateUsPanel.SetActive(false);
 	}
 	
 	public void OnrateUSLaterClick()

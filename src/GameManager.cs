@@ -36,8 +36,6 @@ public class GameManager : Singleton<GameManager>
 	public Decoration[] SprinklesList;
 	public Decoration[] NutList;
 
-	private bool isBonusRegistered = false;
-
 	void Start()
 	{
 		// The names are the flavours' texture names under Resources.
@@ -53,16 +51,7 @@ public class GameManager : Singleton<GameManager>
 		IcingList = makeDecorations("Icing");
 		SprinklesList = makeDecorations("Sprinkle");
 		NutList = makeDecorations("Nut");
-	}
-
-	void Update()
-	{
-		// DailyBonus's Start replaces its list, so the items are handed over once every Start has run.
-		if (!isBonusRegistered)
-		{
-			isBonusRegistered = true;
-			addDailyBonusItems();
-		}
+		addDailyBonusItems();
 	}
 
 	Decoration makeItem(string itemName, string id, string imageName, bool isDailyLocked)

@@ -11,7 +11,7 @@ public class TakeScreenshot : MonoBehaviour {
   //Path of your choice
 
   
-  Application.CaptureScreenshot("/Users/sampleuser/Desktop/screenshots/Screenshot"+count+".png", 50);
+  Application.CaptureScreenshot("/Users/sampleuser/Desktop/screenshots/Screenshot"+count+".png", 1);
   
   
   print("Screenshot captured");
@@ -21,12 +21,12 @@ public class TakeScreenshot : MonoBehaviour {
  
 void Update () {
 
-	// Each S press increments count before saving, giving Screenshot1, Screenshot2 and so on; 50
-	// is the supersize factor.
+	// Each S press increments count before saving, giving Screenshot1, Screenshot2 and so on; a
+	// supersize factor of 1 keeps the screen's own size.
 	if(Input.GetKeyDown(KeyCode.S))
 	{
 		count++;
-		Application.CaptureScreenshot("/Users/sampleuser/Desktop/screenshots/Screenshot"+count+".png", 50);
+		Application.CaptureScreenshot("/Users/sampleuser/Desktop/screenshots/Screenshot"+count+".png", 1);
   		print("Screenshot captured");
 	}
 	

@@ -238,6 +238,12 @@ namespace UnityEngine
 			PlayerLoop.Schedule(this, methodName, time);
 		}
 
+		/// <summary>Drops this script's pending Invokes of that method.</summary>
+		public void CancelInvoke(string methodName)
+		{
+			PlayerLoop.Unschedule(this, methodName);
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 	}
 

@@ -114,6 +114,11 @@ namespace UnityEngine
 			invocations.Add(new Invocation { target = target, methodName = methodName, due = time + delay });
 		}
 
+		internal static void Unschedule(MonoBehaviour target, string methodName)
+		{
+			invocations.RemoveAll(invocation => invocation.target == target && invocation.methodName == methodName);
+		}
+
 		internal static IEnumerable<Component> SceneComponents()
 		{
 			Stack<GameObject> open = new Stack<GameObject>();

@@ -31,9 +31,9 @@ public class ComponentTests
 		camera.SendMessage("OnMouseDown");
 		string[] saved = PlayerLoop.Log.FindAll(line => line.StartsWith("Application.CaptureScreenshot")).ToArray();
 		Assert.Equal(3, saved.Length);
-		Assert.EndsWith("/Screenshot1.png x50", saved[0]);
-		Assert.EndsWith("/Screenshot2.png x50", saved[1]);
-		Assert.EndsWith("/Screenshot2.png x50", saved[2]);
+		Assert.EndsWith("/Screenshot1.png x1", saved[0]);
+		Assert.EndsWith("/Screenshot2.png x1", saved[1]);
+		Assert.EndsWith("/Screenshot2.png x1", saved[2]);
 	}
 
 	[Fact]

@@ -162,5 +162,8 @@ public class StepTests
 		Assert.True(step.rateUsPanel.activeSelf);
 		Assert.True(step.frame.activeSelf);
 		Assert.Contains("Showing ad at MAINMENU with priority 0", PlayerLoop.Log);
+		step.OnrateUSNoClicked();
+		Assert.False(step.rateUsPanel.activeSelf);
+		Assert.DoesNotContain(PlayerLoop.Log, line => line.StartsWith("Application.OpenURL"));
 	}
 }
