@@ -32,26 +32,26 @@ public class PanCollider_MixtureSceeneScript : MonoBehaviour {
 	{
 		// Every texture here is loaded by the selected flavour's name, so each of the three
 		// resource folders needs an asset with that exact name or the texture ends up null.
-		inSpoonMixture.GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inSpoonMixtures/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inSpoonMixture.GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inSpoonMixtures/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inSpoonMixture.GetComponent<UITexture>().MakePixelPerfect();
 		
 		// The four tray cookies share one texture; inTrayCookies must hold at least four entries.
-		inTrayCookies[0].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inTrayCookies[0].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inTrayCookies[0].GetComponent<UITexture>().MakePixelPerfect();
 		
 		
-		inTrayCookies[1].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inTrayCookies[1].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inTrayCookies[1].GetComponent<UITexture>().MakePixelPerfect();
 		
 		
-		inTrayCookies[2].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inTrayCookies[2].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inTrayCookies[2].GetComponent<UITexture>().MakePixelPerfect();
 		
 		
-		inTrayCookies[3].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inTrayCookies[3].GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inTrayCookies/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inTrayCookies[3].GetComponent<UITexture>().MakePixelPerfect();
 
-		inPanMixture.GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inPanMixture/"+Singleton<GameManager>.Instance.selectedFlavour.name) as Texture;
+		inPanMixture.GetComponent<UITexture>().mainTexture = Resources.Load ("4_MixtureScene/inPanMixture/"+GameManager.Instance.selectedFlavour.name) as Texture;
 		inPanMixture.GetComponent<UITexture>().MakePixelPerfect();
 	}
 	

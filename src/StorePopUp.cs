@@ -10,7 +10,7 @@ public class StorePopUp : BaseMenu{
 	void Start () {
 		// Set on Start, so the flag turns true only once the popup object starts, not when the
 		// menu is pushed.
-		Singleton<GameManager>.Instance.isStoreOpen = true;
+		GameManager.Instance.isStoreOpen = true;
 	}
 	
 	// Update is called once per frame
@@ -33,26 +33,26 @@ public class StorePopUp : BaseMenu{
 	
 	public void crossButtonCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 		Debug.Log("unlockEverythingCallBack");
 	}
 	
 	public void unlockEverythingCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockEverythingCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 	}
 	
 	public void unlockFlavourCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockFlavourCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 	}
 	
 	/// <summary>
@@ -61,33 +61,33 @@ public class StorePopUp : BaseMenu{
 	/// </summary>
 	public void unlockFruitsCallBack()
 	{	
-		Singleton<MenuManager>.Instance.PopMenu();
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		MenuManager.Instance.PopMenu();
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockFruitsCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
 	}
 	
 	public void unlockIcingCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockIcingCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 	}
 	
 	public void unlockNutCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockNutCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 	}
 	
 	public void unlockSprinkleCallBack()
 	{	
-		Singleton<GameManager>.Instance.isStoreOpen = false;
+		GameManager.Instance.isStoreOpen = false;
 		Debug.Log("unlockSprinkleCallBack");
 		transform.GetComponent<TweenPosition>().PlayReverse();
-		Singleton<MenuManager>.Instance.PopMenu();
+		MenuManager.Instance.PopMenu();
 	}
 }
