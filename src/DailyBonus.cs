@@ -145,9 +145,7 @@ public class DailyBonus : MonoBehaviour
 
 				if (bonusItems[unlockIndex] is BaseItem)
 				{
-					System.Object o = bonusItems[unlockIndex];
-
-					item = o as BaseItem;
+					item = bonusItems[unlockIndex] as BaseItem;
 					Debug.Log(item.GetType());
 				}
 				else if (bonusItems[unlockIndex] is BaseItem[])
